@@ -1610,7 +1610,9 @@ namespace SingleChannelECG
 			{
 					try
 				{
-					USB.BaseStream.BeginWrite(B, 0, B.Length, null,null);
+					// Written at once: under Mono, BeginWrite waits for the EndWrite of the previous
+					// write, and USBWrite64's reused buffer could change before it went out.
+					USB.Write(B, 0, B.Length);
 				}
 				catch{}
 			}
