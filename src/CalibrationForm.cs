@@ -113,7 +113,12 @@ namespace SingleChannelECG
 
                 // Relay and signal settings are only staged on SECG controls here. Nothing reaches
                 // the hardware until SetRelays runs.
+                // Under Mono, ShowDialog disables the main window and with it every switch that
+                // SetZ and SetO test, so it is enabled while the step is staged.
+                bool MainWindowEnabled = SECG.Enabled;
+                SECG.Enabled = true;
                 if (SECG.Version4) SetUpVersion4(j, StepForwardNeeded); else SetUpVersion3(j, StepForwardNeeded);
+                SECG.Enabled = MainWindowEnabled;
 
 
                 SECG.SetRelays(this, null);
