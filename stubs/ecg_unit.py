@@ -91,7 +91,7 @@ class Unit:
     def block(self, f):
         if self.sequence is not None and f[1] != self.sequence:
             log("sequence error: block %d where %d was due" % (f[1], self.sequence))
-            os.write(self.port, ("S" + ("SEQ%03d GOT%03d" % (self.sequence, f[1]))).encode())
+            os.write(self.port, ("S" + "SEQ %03d GOT%03d" % (self.sequence, f[1])).encode())
             self.sequence = None
             self.blocks = []
             self.next_request = None
