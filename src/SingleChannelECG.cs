@@ -954,7 +954,7 @@ namespace SingleChannelECG
 			if(PacingAmp.Value!=0)Range=2.5;
 			if(DCVariable.Checked)Range=5;
 			if(Check2mVdc)Range=2.5;
-			if(DynamicRangeTest.Checked)Range=2.5;
+			if(DynamicRangeTest.Checked)Range=5;
 			if(IBPOn)Range=5;
 			
 			if(Function=="ECG 2-27"&&AAMIDriftTest.Checked)Range=5;
@@ -1309,6 +1309,7 @@ namespace SingleChannelECG
 				// The ECG scan goes from 0.05 to 0.5 Hz: 3E-6 Hz per sample × 5000 × 30 s = 0.45
 				// Hz.
 				Fd=3E-6;
+				Fstart=0.05;
 				Ffinal=0.5;
 				MainOutput[7].Checked=true;
 				Change();
