@@ -57,6 +57,9 @@ namespace SingleChannelECG
                 SECG.IBPOn = true;
                 SECG.IBPOffset = (double)IBPOffset.Value;
             }
+            // A running output takes the choice at once: until Change runs, the new
+            // SpecialWaveFormNo would index the table that is still playing.
+            SECG.Change();
             Close();
         }
 
