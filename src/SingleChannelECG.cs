@@ -610,9 +610,9 @@ namespace SingleChannelECG
 			{
 				ScanFreqHz.Text = Math.Round(F,5).ToString("0.00");
 				ScanFreqBPM.Text= Math.Round(F*60,5).ToString("0.0");
-				// The scan stops at either bound, because Fd can be negative when the stop
-				// frequency is below the start frequency.
-				if(Math.Round(F,5)>=Ffinal || Math.Round(F,5)<=Fstart)
+				// The scan stops at the stop frequency, going up or, when the stop frequency is
+				// below the start frequency and Fd is negative, going down.
+				if(Fd>0 ? Math.Round(F,5)>=Ffinal : Math.Round(F,5)<=Ffinal)
 				{
 					if(FreqScan1.Checked)FreqScan1.Checked=false;
 					if(FreqScan3.Checked)FreqScan3.Checked=false;
@@ -1309,7 +1309,6 @@ namespace SingleChannelECG
 				// The ECG scan goes from 0.05 to 0.5 Hz: 3E-6 Hz per sample × 5000 × 30 s = 0.45
 				// Hz.
 				Fd=3E-6;
-				Fstart=0.05;
 				Ffinal=0.5;
 				MainOutput[7].Checked=true;
 				Change();
