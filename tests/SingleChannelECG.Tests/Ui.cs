@@ -33,14 +33,14 @@ namespace SingleChannelECG.Tests
 
         /// <summary>
         /// With no model the port file names a port that does not exist (simulation); otherwise
-        /// the module stand-in is started with that model and serial number.
+        /// the module stand-in is started with that model and serial number. Without workDir
+        /// the window starts in a new, empty working directory.
         /// </summary>
-        public Ui(string model = null, string serial = "2010003", string relayDefault = null)
+        public Ui(string model = null, string serial = "2010003", string workDir = null)
         {
-            WorkDir = Path.Combine(Path.GetTempPath(), "secg-" + Guid.NewGuid().ToString("N"));
+            WorkDir = workDir ?? Path.Combine(Path.GetTempPath(), "secg-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(WorkDir);
             Directory.SetCurrentDirectory(WorkDir);
-            if (relayDefault != null) File.WriteAllText("c:\\DORVORIX\\SECG_OutputRelayDefault.txt", relayDefault);
             if (model == null) File.WriteAllText(PortFile, "/dev/ttyNONE");
             else StartUnit(model, serial);
             MessageWatcher.Tick += CloseMessageBoxes;
@@ -156,17 +156,23 @@ namespace SingleChannelECG.Tests
             return parent.Controls.OfType<T>().First(c => c.Text == text);
         }
 
-        /// <summary>The graph's main curve, in mV less the display offset.</summary>
-        public double[] Curve()
+        /// <summary>The graph's main curve (or the pacing markers, 1), in mV less the display offset.</summary>
+        public double[] Curve(int curve = 0)
         {
             double YS = Field<double>(SECG, "YS");
-            ZedGraph.IPointList points = SECG.GraphControl.GraphPane.CurveList[0].Points;
+            ZedGraph.IPointList points = SECG.GraphControl.GraphPane.CurveList[curve].Points;
             return Enumerable.Range(0, points.Count).Select(i => points[i].Y - YS).ToArray();
+        }
+
+        /// <summary>Computes n packets as the module's requests (or the simulation timer) do.</summary>
+        public void Packets(int n)
+        {
+            for (int i = 0; i < n; i++) Call(SECG, "SendNextPacket");
         }
 
         public void Dispose()
         {
-            SECG.Close();
+            if (!SECG.IsDisposed) SECG.Close();
             MessageWatcher.Stop();
             DialogWatcher.Stop();
             if (Unit != null)
