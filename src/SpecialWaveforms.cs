@@ -53,7 +53,7 @@ namespace SingleChannelECG
             }
             if (IBPChoice.Checked)
             {
-                SelectWaveform("Sine", 0, "IBP (" + IBPOffset.Value.ToString() + " mV offset)");
+                SelectWaveform("Sine", 0, "IBP (" + IBPOffset.Value.ToString("0.0") + " mV offset)");
                 SECG.IBPOn = true;
                 SECG.IBPOffset = (double)IBPOffset.Value;
             }
