@@ -6,11 +6,6 @@ namespace SingleChannelECG.Tests
 {
     public class OutputTests
     {
-        static bool Checked(Ui ui, string radio)
-        {
-            return Ui.Field<RadioButton>(ui.SECG, radio).Checked;
-        }
-
         [Fact]
         public void EachMainFunctionHasItsShapeAndRange()
         {
@@ -38,7 +33,7 @@ namespace SingleChannelECG.Tests
                     string name = ui.SECG.MainOutput[(int)shape[0]].Text;
                     Assert.True(System.Math.Abs(mV.Max() - (double)shape[1]) < 0.1, name + " max " + mV.Max());
                     Assert.True(System.Math.Abs(mV.Min() - (double)shape[2]) < 0.1, name + " min " + mV.Min());
-                    Assert.True(Checked(ui, (string)shape[3]), name + " range");
+                    Assert.True(ui.Checked((string)shape[3]), name + " range");
                 }
             }
         }
@@ -59,7 +54,7 @@ namespace SingleChannelECG.Tests
                 Ui.Pump(300);
                 Assert.Equal(6, ui.SECG.FreqHz.Value);
                 Assert.Equal(5, ui.SECG.Amplitude.Value);
-                Assert.True(Checked(ui, "Range5"));
+                Assert.True(ui.Checked("Range5"));
 
                 ui.SECG.PacingAmp.Value = 2;
                 ui.Packets(1);

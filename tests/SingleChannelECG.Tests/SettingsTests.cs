@@ -7,11 +7,6 @@ namespace SingleChannelECG.Tests
 {
     public class SettingsTests
     {
-        static bool Checked(Ui ui, string radio)
-        {
-            return Ui.Field<RadioButton>(ui.SECG, radio).Checked;
-        }
-
         [Fact]
         public void DcOffsetSettingsSwitchTheRelaysAndChannelB()
         {
@@ -70,7 +65,7 @@ namespace SingleChannelECG.Tests
                 Ui.Click(ui.SECG.Baseline1V);
                 Assert.Equal(50, Ui.Field<double>(ui.SECG, "F"));
                 Assert.False(ui.SECG.Amplitude.Enabled);
-                Assert.True(Checked(ui, "Range2"));
+                Assert.True(ui.Checked("Range2"));
                 ui.Packets(2);
                 Assert.InRange(ui.Curve().Max(), 1.6, 1.786);
                 Ui.Click(ui.SECG.N100Hz);
@@ -97,7 +92,7 @@ namespace SingleChannelECG.Tests
                 ui.Click("AAMIDriftTest");
                 Ui.Click(ui.SECG.MainOutput[7]);
                 ui.Packets(9);
-                Assert.True(Checked(ui, "Range5"));
+                Assert.True(ui.Checked("Range5"));
                 Assert.Equal(1.92, ui.Curve()[400], 2);
 
                 // The square plus the 1 mVpp sine is kept within 5 mV, on the 5 mV range.
@@ -109,7 +104,7 @@ namespace SingleChannelECG.Tests
                 Ui.Pump(300);
                 ui.Packets(3);
                 Assert.Equal(9, ui.SECG.Amplitude.Value);
-                Assert.True(Checked(ui, "Range5"));
+                Assert.True(ui.Checked("Range5"));
                 Assert.InRange(ui.Curve().Max(), 4.9, 5);
                 Assert.DoesNotContain(ui.Messages, m => m.StartsWith("Warning: Calculation Error"));
             }

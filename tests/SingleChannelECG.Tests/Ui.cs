@@ -136,6 +136,11 @@ namespace SingleChannelECG.Tests
             Click(Field<Control>(SECG, control));
         }
 
+        public bool Checked(string radio)
+        {
+            return Field<RadioButton>(SECG, radio).Checked;
+        }
+
         public static T Field<T>(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
