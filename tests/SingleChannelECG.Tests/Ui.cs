@@ -41,6 +41,7 @@ namespace SingleChannelECG.Tests
             WorkDir = workDir ?? Path.Combine(Path.GetTempPath(), "secg-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(WorkDir);
             Directory.SetCurrentDirectory(WorkDir);
+            File.Delete(PortFile);
             if (model == null) File.WriteAllText(PortFile, "/dev/ttyNONE");
             else StartUnit(model, serial);
             MessageWatcher.Tick += CloseMessageBoxes;
