@@ -44,13 +44,14 @@ class Unit:
         """Handles the commands at the front of data and returns what is left of it."""
         while data:
             code = data[0]
+            # The program waits only 5 ms for the identification, so replies go before the log.
             if code == 0xAA:
-                log("identify: " + self.model)
                 os.write(self.port, (self.model + "\r\n").encode())
+                log("identify: " + self.model)
                 data = data[1:]
             elif code == 8:
-                log("serial number: " + self.serial)
                 os.write(self.port, self.serial.encode())
+                log("serial number: " + self.serial)
                 data = data[1:]
             elif code == ord("C"):
                 log("C: closing")

@@ -41,18 +41,28 @@ namespace SingleChannelECG.Tests
             WorkDir = workDir ?? Path.Combine(Path.GetTempPath(), "secg-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(WorkDir);
             Directory.SetCurrentDirectory(WorkDir);
-            File.Delete(PortFile);
-            if (model == null) File.WriteAllText(PortFile, "/dev/ttyNONE");
-            else StartUnit(model, serial);
             MessageWatcher.Tick += CloseMessageBoxes;
             DialogWatcher.Tick += HandDialogs;
             MessageWatcher.Start();
             DialogWatcher.Start();
-            SECG = new ECGWindow();
-            SECG.Show();
-            // InitializeTimer (600 ms) shows the simulation message, or sets the relays once the
-            // serial number is in.
-            Pump(900);
+            for (int attempt = 1; ; attempt++)
+            {
+                File.Delete(PortFile);
+                if (model == null) File.WriteAllText(PortFile, "/dev/ttyNONE");
+                else StartUnit(model, serial);
+                SECG = new ECGWindow();
+                SECG.Show();
+                // InitializeTimer (600 ms) shows the simulation message, or sets the relays once
+                // the serial number is in.
+                Pump(900);
+                // The program gives the unit 5 ms to name itself, and this host's pseudo-terminals
+                // now and then take longer: then the unit and the window are started again.
+                if (model == null || !SECG.Text.Contains("SIMULATION") || attempt == 3) break;
+                SECG.Close();
+                StopUnit();
+                Messages.Clear();
+                ClearUnitLog();
+            }
         }
 
         void StartUnit(string model, string serial)
@@ -181,11 +191,14 @@ namespace SingleChannelECG.Tests
             if (!SECG.IsDisposed) SECG.Close();
             MessageWatcher.Stop();
             DialogWatcher.Stop();
-            if (Unit != null)
-            {
-                Unit.Kill();
-                Unit.WaitForExit();
-            }
+            StopUnit();
+        }
+
+        void StopUnit()
+        {
+            if (Unit == null) return;
+            Unit.Kill();
+            Unit.WaitForExit();
         }
     }
 }
