@@ -57,9 +57,9 @@ namespace SingleChannelECG
                 SECG.IBPOn = true;
                 SECG.IBPOffset = (double)IBPOffset.Value;
             }
-            // A running output takes the choice at once: until Change runs, the new
-            // SpecialWaveFormNo would index the table that is still playing.
-            SECG.Change();
+            // A Special output that is playing takes the choice at once: until Change runs, the
+            // new SpecialWaveFormNo would index the table that is still playing.
+            if (SECG.MainOutput[8].Checked) SECG.Change();
             Close();
         }
 
