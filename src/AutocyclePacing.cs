@@ -69,6 +69,7 @@ namespace SingleChannelECG
         {
             TotalTests = 1;
             TestsDone = 0;
+            AllTestsComplete = false;
             int K = 0;
             for (var i = 0; i < ECGParameters.Length; i++)
             {
@@ -141,6 +142,7 @@ namespace SingleChannelECG
 
             UpdateTestsCompleteIndication();
             ChangeSettingsOnMainScreen();
+            SECG.Change();
     
             HighlightCurrentSettings();
 
