@@ -81,13 +81,20 @@ namespace SingleChannelECG
             Dialog.Title = "ATC waveform (one value a line, 300 a second)";
             if (Dialog.ShowDialog() != DialogResult.OK) return false;
             string[] Lines = File.ReadAllLines(Dialog.FileName);
-            Array.Clear(SECG.ATC, 0, SECG.ATC.Length);
-            SECG.ATCMax = 0;
-            for (int i = 0; i < Lines.Length && i < SECG.ATC.Length; i++)
+            int[] Values = new int[SECG.ATC.Length];
+            try
             {
-                SECG.ATC[i] = Convert.ToInt32(Lines[i]);
-                SECG.ATCMax = Math.Max(SECG.ATCMax, Math.Abs(SECG.ATC[i]));
+                for (int i = 0; i < Lines.Length && i < Values.Length; i++) Values[i] = Convert.ToInt32(Lines[i]);
             }
+            catch
+            {
+                // A line that is not a whole number leaves the table in use as it was.
+                MessageBox.Show("Could not read ATC file", "Error");
+                return false;
+            }
+            Values.CopyTo(SECG.ATC, 0);
+            SECG.ATCMax = 0;
+            foreach (int V in Values) SECG.ATCMax = Math.Max(SECG.ATCMax, Math.Abs(V));
             return true;
         }
 
