@@ -283,10 +283,13 @@ namespace SingleChannelECG
         }
 
         /// <summary>
-        /// Resumes from the current combination without resetting the counters.
+        /// Resumes from the current combination without resetting the counters. It needs a cycle
+        /// that Start has counted (TotalTests stays 0 until then) and a checked entry in every row.
         /// </summary>
         private void Continue_Click(object sender, EventArgs e)
         {
+            if (Array.Exists(ECGParameters, P => !Array.Exists(P.Selection, C => C.Checked))) { ShowNoSelectionError(); return; }
+            if (TotalTests == 0) return;
             T1.Enabled = true;
         }
 
@@ -454,11 +457,11 @@ namespace SingleChannelECG
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
                 T1.Stop();
                 while (T1.Enabled) { }
-                components.Dispose();
+                if (components != null) components.Dispose();
                 
             }
             base.Dispose(disposing);

@@ -99,5 +99,32 @@ namespace SingleChannelECG.Tests
                 Assert.Equal(2, ui.Messages.Count(m => m.EndsWith("Each row must have at least one item selected")));
             }
         }
+
+        [Fact]
+        public void ContinueNeedsAStartedCycleAndTheCloseBoxStopsIt()
+        {
+            using (Ui ui = new Ui())
+            {
+                Timer interval = null;
+                List<bool> running = new List<bool>();
+                ui.WhenDialogOpens(form =>
+                {
+                    interval = Ui.Field<Timer>(form, "T1");
+                    Ui.Click(Ui.Find<Button>(form, "Continue"));
+                    running.Add(interval.Enabled);
+                    foreach (IGrouping<int, CheckBox> row in form.Controls.OfType<CheckBox>().GroupBy(c => c.Top)) Ui.Click(row.First());
+                    Ui.Click(Ui.Find<Button>(form, "Continue"));
+                    running.Add(interval.Enabled);
+                    Ui.Click(Ui.Find<Button>(form, "Start (Reset)"));
+                    running.Add(interval.Enabled);
+                    // What the window's close box does.
+                    form.Close();
+                });
+                ui.Click("AutoHeartRate");
+                Assert.Equal(new[] { false, false, true }, running);
+                Assert.Single(ui.Messages, m => m.EndsWith("Each row must have at least one item selected"));
+                Assert.False(interval.Enabled);
+            }
+        }
     }
 }
