@@ -1107,12 +1107,13 @@ namespace SingleChannelECG
 					}
 				} //i=10
 
+				// The impedance panel has 7 boxes, so the early units' boxes 7 to 9 count as unchecked.
 				if(SerialNo==2010002)
 				{
 					if(OutputZSC[3].Checked)SetK(20);
 					if(OutputZSC[5].Checked)SetK(22);
-					if(OutputZSC[7].Checked)SetK(24);
-					if(OutputZSC[9].Checked)SetK(23);
+					if(OutputZSC.Length>7&&OutputZSC[7].Checked)SetK(24);
+					if(OutputZSC.Length>9&&OutputZSC[9].Checked)SetK(23);
 				}
 				
 				if(K!=KPrev)
@@ -1126,8 +1127,8 @@ namespace SingleChannelECG
 					byte P25=0;
 					if(SerialNo==2010001)
 					{
-						if(OutputZSC[8].Checked)P24=1;
-						if(OutputZSC[9].Checked)P25=1;
+						if(OutputZSC.Length>8&&OutputZSC[8].Checked)P24=1;
+						if(OutputZSC.Length>9&&OutputZSC[9].Checked)P25=1;
 					}
 					byte[] B={7,KH,KM,KL,P24,P25};
 					USBWrite64(B);

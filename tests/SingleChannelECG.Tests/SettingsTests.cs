@@ -53,6 +53,18 @@ namespace SingleChannelECG.Tests
         }
 
         [Fact]
+        public void TheEarlyUnitsSwitchTheirOwnImpedanceRelays()
+        {
+            // RA (R) is relay 6 on both; V1 + V2 is relay 19, and on 2010002 also relay 20.
+            foreach (string[] unit in new[] { new[] { "2010001", "080040" }, new[] { "2010002", "180040" } })
+                using (Ui ui = new Ui("SECG", unit[0]))
+                {
+                    Ui.Click(ui.SECG.OutputZSC[3]);
+                    Assert.NotNull(ui.WaitForUnit("relays K=" + unit[1]));
+                }
+        }
+
+        [Fact]
         public void TheBaselineResetTestNeedsTheSineAndFollowsTheMainsFrequency()
         {
             using (Ui ui = new Ui())
