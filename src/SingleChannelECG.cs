@@ -588,8 +588,8 @@ namespace SingleChannelECG
 			Packet[322]=(byte)'E';
 			USBWrite(Packet);
 			
-			// The graph sweeps 6 s and then restarts from the left.
-			if(tg>6)ResetGraph();
+			// The graph sweeps the 5 s of its time axis and then restarts from the left.
+			if(tg>5)ResetGraph();
 			UpdateFreqScanIfRequired();
 			ShowCalculationErrorIfRequired();
 		}
@@ -869,7 +869,7 @@ namespace SingleChannelECG
 
 					// A sequence error stops output once per episode; the counter still records
 					// any repeats.
-					if (USBC == 'S' && USBL>13)
+					if (USBC == 'S' && USBL>14)
 					{
 						USBRemoveData(15);
 						SeqErrorCounter++;
@@ -903,7 +903,7 @@ namespace SingleChannelECG
 					
 					// 'N' is the module's request for the next packet, so streaming is paced by
 					// the module while it is connected.
-					if (USBC == 'N')
+					if (USBC == 'N' && USBL>1)
 					{
 						SeqErrorOccured=false;
 						if(ECGGoing)SendNextPacket();
