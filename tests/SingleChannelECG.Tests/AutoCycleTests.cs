@@ -37,6 +37,9 @@ namespace SingleChannelECG.Tests
                         Assert.False(interval.Enabled);
                         Ui.Click(Ui.Find<Button>(form, "Continue"));
                         Assert.True(interval.Enabled);
+                        // The interval is at least 5 s, so a change left for the end of a cycle is
+                        // made before the next setting.
+                        for (int wait = 0; wait < 40 && Ui.Field<bool>(ui.SECG, "ChangeOnNextCycle"); wait++) Ui.Pump(50);
                         Ui.Call(form, "NextSetting", interval, EventArgs.Empty);
                         Ui.Pump(100);
                     }
