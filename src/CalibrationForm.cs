@@ -55,9 +55,8 @@ namespace SingleChannelECG
                     if (S.Substring(3, 3) == "Cap") CalibrationRecord[Measurement.Index, n].ReadOnly = true;
                 n++;
             }
-            // Column 4 is Measurement (Step, Parameter, Nominal, Limit, Measurement in AddRange
-            // order), so row 28's reading is locked.
-            CalibrationRecord[4, 28].ReadOnly = true;
+            // Row 28's reading is locked.
+            CalibrationRecord[Measurement.Index, 28].ReadOnly = true;
             F.Close();
 
             // The half-second tick re-runs CellEnter with null args. This is harmless because the
@@ -450,8 +449,8 @@ namespace SingleChannelECG
         private void DataGridCallBackOption_Tick(object sender, EventArgs e)
         {
             CallBack.Stop();
-            // Column 4 is Measurement. Moving there raises CellEnter for the next row.
-            CalibrationRecord.CurrentCell = CalibrationRecord[4, NextCell];
+            // Moving to the next row's Measurement cell raises CellEnter for that row.
+            CalibrationRecord.CurrentCell = CalibrationRecord[Measurement.Index, NextCell];
         }
 
         /// <summary>

@@ -1324,8 +1324,8 @@ namespace SingleChannelECG
 
 		void Baseline1V_CheckedChanged(object sender, EventArgs e)
 		{
-			// The baseline reset test overrides the frequency and amplitude. Command 5 with code
-			// 0x8000 is sent alongside.
+			// The baseline reset test overrides the frequency and amplitude. The channel B
+			// command with code 0x8000 is sent alongside.
 			if(Baseline1V.Checked)
 			if(MainOutput[1].Checked)
 			{//Sine
@@ -1339,7 +1339,7 @@ namespace SingleChannelECG
 				if(Version4)A=2.5;
 				BaseLineOverloadOn=true;
 				SetRelays(this, null);
-				byte[] B={5,128,0};
+				byte[] B={ChBOut,128,0};
 				USBWrite64(B);
 				Amplitude.Enabled=false;
 				FreqHz.Enabled=false;
