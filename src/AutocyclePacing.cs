@@ -155,7 +155,7 @@ namespace SingleChannelECG
         {
             // The float division is only safe because TotalTests is at least 1 here, since every
             // row has at least one checked entry.
-            TestStatus.Text = "Tests complete: " + TestsDone + " out of " + TotalTests + "    " + ((float)TestsDone / (float)TotalTests * 100d).ToString("0.0") + "%";
+            TestStatus.Text = "Tests complete: " + TestsDone + " out of " + TotalTests + "    " + ((float)TestsDone / TotalTests * 100d).ToString("0.0") + "%";
         }
 
         private void HighlightCurrentSettings()
@@ -315,7 +315,6 @@ namespace SingleChannelECG
             {
                 this.name = name;
                 this.length = length;
-                this.values = new decimal[length];
                 this.values = values;
                 this.units = units;
                 TitleLabel = new Label();
@@ -350,7 +349,6 @@ namespace SingleChannelECG
                 TitleLabel = new Label();
                 TitleLabel.Text = name;
                 this.length = length;
-                this.settings = new string[length];
                 this.settings = settings;
                 Selection = new CheckBox[length];
                 for (int i = 0; i < length; i++)

@@ -403,8 +403,7 @@ namespace SingleChannelECG
                 string N = CalibrationRecord[x, y].Value.ToString();
                 N = N.TrimEnd('%');
                 N = N.Replace(',', '.');
-                double ReturnValue = Convert.ToDouble(N, System.Globalization.CultureInfo.InvariantCulture);
-                return ReturnValue;
+                return Convert.ToDouble(N, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception) { return 0; }
         }

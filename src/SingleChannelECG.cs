@@ -1587,10 +1587,9 @@ namespace SingleChannelECG
 			Graph.Text="Output";
 			YA.Text="mV";
 			XA.Text="Time (s)";
-			double MaxY=5;
 
 			Axis axis=GraphControl.GraphPane.XAxis;
-			axis.Scale.Max=MaxY;
+			axis.Scale.Max=5;
 			axis.Scale.MajorStep=1;
 			axis.Scale.MinorStep=.2;
 			axis.MinorGrid.IsVisible=true;
