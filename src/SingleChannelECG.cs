@@ -113,7 +113,7 @@ namespace SingleChannelECG
 		byte ChBOut = 5;
 		bool ReversedTerminals=false;
 		public bool Version4=false;
-		byte[] BBB=new byte[64];
+		byte[] USBTxBuffer=new byte[64];
 		public string SECGType="SECG";
 
 		private System.ComponentModel.IContainer components = null;
@@ -1652,8 +1652,8 @@ namespace SingleChannelECG
 		{
 			// The command is copied into a reused 64-byte buffer, and the whole buffer is sent.
 			// Bytes left over from a longer earlier command remain after the new command.
-			for(int n=0;n<B.Length;n++)BBB[n]=B[n];
-			USBWrite(BBB);
+			for(int n=0;n<B.Length;n++)USBTxBuffer[n]=B[n];
+			USBWrite(USBTxBuffer);
 		}
 		
 		byte High(double D)
